@@ -1,0 +1,10 @@
+namespace TelroRen.API.Models
+{
+    public enum EirParameterType
+    {
+        parameter,
+        property
+    }
+
+    
+}
