@@ -18,6 +18,6 @@ namespace Renga
 
         [DispId(4)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        Array GetIds();
+        int[] GetIds();
     }
 }

@@ -20,6 +20,8 @@ namespace TelroRen
         private string ProjectPath = null;
         public static Dictionary<string, List<int>> SelectedObjects;
         public static PluginLogger Logger;
+        private ApplicationEventSource FollowApplication;
+        private ActionEventSource FollowAction;
 
 
         /// <summary>

@@ -138,7 +138,7 @@ namespace TelroRen.API.Controllers
             property.parameterType = request.parameterDefinition.saprFields.rengaParameterType;
             property.parameterValueType = request.parameterDefinition.saprFields.rengaParameterValueType;
 
-            result = TelroRen.CreateModelProperty(request.elements, property);
+            result = TelroRen.CreateModelProperty(request.elements.ToList(), property);
             
 
             return ret;
@@ -155,7 +155,7 @@ namespace TelroRen.API.Controllers
 
             ret.status = Response.ResponseStatus.Success;
 
-            bool result = TelroRen.WriteParametersValuetoModelObjects(request.elements, request.parameters);
+            bool result = TelroRen.WriteParametersValuetoModelObjects(request.elements.ToList(), request.parameters.ToList());
 
             WebServer.isBusy = false;
 
