@@ -77,6 +77,7 @@ namespace TelroRen
 
         public void Stop()
         {
+            WebServer.Instance(RengaApp).Stop();
         }
 
         /// <summary>
@@ -149,11 +150,6 @@ namespace TelroRen
             };
 
             List<RengaParameters> parameters = new List<RengaParameters>();
-            // These values are declared outside the loops, so a missing parameter or property
-            // keeps the values found for the one before it.
-            bool isPresent = false;
-            string value = string.Empty;
-            string paramValueType = string.Empty;
             string name = string.Empty;
 
             foreach (EirParameter parameter in filterParameters)
@@ -166,6 +162,9 @@ namespace TelroRen
                     if (guid == Guid.Empty)
                         continue;
 
+                    bool isPresent = false;
+                    string value = string.Empty;
+                    string paramValueType = string.Empty;
                     IParameter rengaParameter = element.parameters.Get(guid);
                     if (rengaParameter != null)
                     {
@@ -197,6 +196,9 @@ namespace TelroRen
                     // check.
                     Guid rengaGuid = Guid.Parse(parameter.saprFields.rengaGUID);
                     Logger.LogToFile("ID:" + rengaGuid.ToString());
+                    bool isPresent = false;
+                    string value = string.Empty;
+                    string paramValueType = string.Empty;
                     IProperty rengaProperty = element.properties.Get(rengaGuid);
                     if (rengaProperty != null)
                     {
