@@ -76,7 +76,7 @@ namespace Microsoft.Owin.Hosting
                 {
                     return;
                 }
-                Task serving = Serve(context);
+                _ = Serve(context);
             }
         }
 
