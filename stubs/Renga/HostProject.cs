@@ -32,10 +32,21 @@ namespace Renga
         public IProjectInfo ProjectInfo => this;
         string IProjectInfo.Name { get => name; set => name = value; }
 
-        // An edit is applied as it is made, so an operation has nothing to keep.
+        // An edit is made as it comes; Start keeps the properties and objects as they were, so that
+        // Rollback can put them back.
+        private string started;
         public IOperation CreateOperation() => this;
-        public void Start() { }
-        public void Apply() { }
+        public void Start() => started = JsonConvert.SerializeObject(new { properties, objects });
+        public void Apply() => started = null;
+
+        public void Rollback()
+        {
+            HostProject before = JsonConvert.DeserializeObject<HostProject>(started);
+            properties = before.properties;
+            objects = before.objects;
+            objects.ForEach(modelObject => modelObject.Project = this);
+            started = null;
+        }
 
         public IModelObjectCollection GetObjects() => this;
         public IModelObject GetById(int id) => objects.FirstOrDefault(modelObject => modelObject.id == id);
