@@ -522,35 +522,44 @@ namespace TelroRen
             IOperation operation = RengaApp.Project.CreateOperation();
             operation.Start();
 
-            foreach (var elementId in elementIds)
+            try
             {
-                IModelObject modelObject = allModelObjects.GetById(elementId);
-                if (modelObject == null)
+                foreach (var elementId in elementIds)
                 {
-                    continue;
-                }
-
-                IPropertyContainer propertyContainer = modelObject.GetProperties();
-
-
-                foreach (WriteParameter parameter in parameters)
-                {
-                    Logger.LogToFile($"Set parameter {parameter.name} value on model object {modelObject.Name}");
-                    // Guid.Parse throws on an empty rengaGUID, which would leave the started
-                    // operation unapplied.
-                    IProperty property = propertyContainer.Get(Guid.Parse(parameter.saprFields.rengaGUID));
-                    if (property != null)
+                    IModelObject modelObject = allModelObjects.GetById(elementId);
+                    if (modelObject == null)
                     {
-                        // Check if need overwrite existing parameter value
-                        if (parameter.overwriteExistingValue == false)
-                        {
-                            continue;
-                        }
-                        SetPropertyValue(property, parameter.value);
+                        continue;
                     }
+
+                    IPropertyContainer propertyContainer = modelObject.GetProperties();
+
+
+                    foreach (WriteParameter parameter in parameters)
+                    {
+                        Logger.LogToFile($"Set parameter {parameter.name} value on model object {modelObject.Name}");
+                        // Guid.Parse throws on an empty rengaGUID, and SetPropertyValue on an
+                        // unparsable number.
+                        IProperty property = propertyContainer.Get(Guid.Parse(parameter.saprFields.rengaGUID));
+                        if (property != null)
+                        {
+                            // Check if need overwrite existing parameter value
+                            if (parameter.overwriteExistingValue == false)
+                            {
+                                continue;
+                            }
+                            SetPropertyValue(property, parameter.value);
+                        }
+                    }
+
+
                 }
-
-
+            }
+            catch (Exception)
+            {
+                // A failed write rolls back the values already written and reports failure.
+                operation.Rollback();
+                return false;
             }
 
             operation.Apply();

@@ -126,6 +126,16 @@ namespace TelroRen.Tests
             Assert.Equal("5", (string)Host.Row(check, 1, Host.Storey)["value"]);
             Assert.Equal((20.5).ToString(), (string)Host.Row(check, 1, Host.Area)["value"]);
             Assert.Equal("EI 30", (string)Host.Row(check, 4, Host.FireRating)["value"]);
+
+            // A value that does not parse fails the whole write, and what was written before it is rolled back.
+            JObject failed = Host.Post("api/model/SaveToElements", new
+            {
+                elements = new[] { 1 },
+                parameters = new[] { Host.Write(Host.FireRating, "EI 45", true), Host.Write(Host.Storey, "", true) }
+            });
+            Assert.Equal("Failed", (string)failed["status"]);
+            check = Host.Check(new[] { Host.Category(ObjectTypes.Wall) }, Host.Parameter("Fire rating", Host.FireRating));
+            Assert.Equal("REI 90", (string)Host.Row(check, 1, Host.FireRating)["value"]);
         }
 
         [Fact]

@@ -156,6 +156,7 @@ namespace TelroRen.API.Controllers
             ret.status = Response.ResponseStatus.Success;
 
             bool result = TelroRen.WriteParametersValuetoModelObjects(request.elements.ToList(), request.parameters.ToList());
+            if (!result) ret.status = Response.ResponseStatus.Failed;
 
             WebServer.isBusy = false;
 
