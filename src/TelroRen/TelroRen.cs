@@ -397,9 +397,10 @@ namespace TelroRen
             IPropertyManager propertyManager = RengaApp.Project.PropertyManager;
             bool isPropertyRegistered = propertyManager.IsPropertyRegistered(property.id);
 
-            // This exit comes after operation.Start and leaves without calling Apply.
+            // This exit comes after operation.Start, so it rolls the operation back.
             if (isPropertyRegistered)
             {
+                operation.Rollback();
                 return false;
             }
 

@@ -96,11 +96,13 @@ namespace TelroRen.Tests
         public void CreateParameter_AddsStringPropertyToTheListedElementsTypesOnly()
         {
             Host.Open();
-            Host.Post("api/model/CreateParameter", new
+            JObject created = Host.Post("api/model/CreateParameter", new
             {
                 elements = new[] { 3, 99 },
                 parameterDefinition = new { name = "Note", saprFields = new { rengaParameterType = "property" } }
             });
+            Assert.Equal("Success", (string)created["status"]);
+            Assert.False(API.WebServer.isBusy);
 
             JToken note = Host.Check(new[] { Host.Category(ObjectTypes.Column) })["parameters"]
                 .Single(parameter => (string)parameter["name"] == "Note");

@@ -12,11 +12,17 @@ namespace TelroRen.Tests
     public class RuleTests
     {
         [Fact]
-        public void Status_IsFailedWhenNoProjectIsOpen()
+        public void StatusAndCreateParameter_FailAndClearBusyWhenNoProjectIsOpen()
         {
             Host.Open();
             Application.CloseProject();
             Assert.Equal("Failed", (string)Host.Get("api/model/status")["status"]);
+            Assert.False(API.WebServer.isBusy);
+            Assert.Equal("Failed", (string)Host.Post("api/model/CreateParameter", new
+            {
+                elements = new[] { 1 },
+                parameterDefinition = new { name = "Note", saprFields = new { rengaParameterType = "property" } }
+            })["status"]);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace TelroRen.API.Controllers
             WebServer.isBusy = true;
             LinkStatus ret = new LinkStatus { status = Response.ResponseStatus.Failed };
             IProject project = WebServer.RengaApp.Project;
-            if (project == null) return ret;
+            if (project == null) { WebServer.isBusy = false; return ret; }
 
             ret.activeDocument.title = project.ProjectInfo.Name;
             ret.activeDocument.filePath = project.FilePath;
@@ -139,7 +139,9 @@ namespace TelroRen.API.Controllers
             property.parameterValueType = request.parameterDefinition.saprFields.rengaParameterValueType;
 
             result = TelroRen.CreateModelProperty(request.elements.ToList(), property);
-            
+            if (!result) ret.status = Response.ResponseStatus.Failed;
+
+            WebServer.isBusy = false;
 
             return ret;
         }
