@@ -477,10 +477,9 @@ namespace TelroRen
                     if (filter.include == true & modelObject.ObjectType == category)
                     {
                         string mark = string.Empty;
-                        // This assumes every matching object has a Mark parameter; a null lookup
-                        // would throw.
+                        // An object without a Mark parameter keeps an empty mark.
                         IParameter markParameter = modelObject.GetParameters().Get(ParameterIds.Mark);
-                        if (markParameter.HasValue())
+                        if (markParameter != null && markParameter.HasValue())
                         {
                             mark = GetParameterValue(markParameter);
                         }

@@ -79,6 +79,9 @@ namespace TelroRen.Tests
             Assert.Equal("EI 60", (string)Host.Row(check, 1, Host.FireRating)["value"]);
             Assert.Equal(new[] { Host.FireRating, Host.Storey, Host.Area, Host.Checked },
                 check["parameters"].Select(parameter => (Guid)parameter["id"]));
+
+            // An object without a Mark parameter is reported with an empty mark.
+            Assert.Equal("", (string)Host.Check(new[] { Host.Category(ObjectTypes.Beam) })["elements"].Single()["typeName"]);
         }
 
         [Fact]
