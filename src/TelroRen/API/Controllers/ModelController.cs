@@ -114,7 +114,7 @@ namespace TelroRen.API.Controllers
             List<int> selectedElements = TelroRen.SelectModelObjectsByIds(request.elements);
             if (selectedElements.Count == 0)
             {
-                ret.status = Response.ResponseStatus.Success;
+                ret.status = Response.ResponseStatus.Failed;
             }
 
             TelroRen.Logger.LogToFile(String.Format("Select {0} elements...", selectedElements.Count));
