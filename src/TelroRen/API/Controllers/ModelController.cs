@@ -41,7 +41,7 @@ namespace TelroRen.API.Controllers
             return ret;
         }
 
-        [Route("/api/model/check")]
+        [Route("api/model/check")]
         [ActionName("check")]
         public ResponseCheckElements Post([FromBody] RequestCheckElements request)
         {
@@ -103,7 +103,7 @@ namespace TelroRen.API.Controllers
             return ret;
         }
 
-        [Route("/api/model/select")]
+        [Route("api/model/select")]
         [ActionName("select")]
         public Response Post([FromBody] RequestSelectElements request)
         {
@@ -122,7 +122,7 @@ namespace TelroRen.API.Controllers
             return ret;
         }
 
-        [Route("/api/model/CreateParameter")]
+        [Route("api/model/CreateParameter")]
         [ActionName("CreateParameter")]
         public Response Post([FromBody] RequestCreateParameter request)
         {
@@ -147,7 +147,7 @@ namespace TelroRen.API.Controllers
         }
 
 
-        [Route("/api/model/SaveToElements")]
+        [Route("api/model/SaveToElements")]
         [ActionName("SaveToElements")]
         public ResponseSaveToElements Post([FromBody] RequestSaveToElements request)
         {
