@@ -78,6 +78,7 @@ namespace TelroRen
         public void Stop()
         {
             WebServer.Instance(RengaApp).Stop();
+            FollowApplication.ProjectOpened -= ChangeProjectAction;
         }
 
         /// <summary>
