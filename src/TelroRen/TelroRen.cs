@@ -423,7 +423,7 @@ namespace TelroRen
             foreach (Guid type in uniqueTypes)
             {
                 propertyManager.AssignPropertyToType(property.id, type);
-                Logger.LogToFile($"Assing property {property.name} to object type {type.ToString()}");
+                Logger.LogToFile($"Assign property {property.name} to object type {type.ToString()}");
             }
 
 
@@ -512,7 +512,7 @@ namespace TelroRen
         /// Writes values to existing properties only; a property not found on an object is skipped,
         /// not created.
         /// </summary>
-        public static bool WriteParametersValuetoModelObjects(List<int> elementIds, List<WriteParameter> parameters)
+        public static bool WriteParametersValueToModelObjects(List<int> elementIds, List<WriteParameter> parameters)
         {
             if (RengaApp.Project == null)
                 return false;

@@ -48,7 +48,7 @@ namespace TelroRen.API.Controllers
             TelroRen.Logger.LogToFile("Filter elements...");
 
             ResponseCheckElements ret = new ResponseCheckElements();
-            List<RengaElementsWithParameters> rengaElelmentsWithParameters = new List<RengaElementsWithParameters>();
+            List<RengaElementsWithParameters> rengaElementsWithParameters = new List<RengaElementsWithParameters>();
 
             List<RengaElement> filteredRengaElement = TelroRen.FilterElements(request.eirElement.filter); 
             List<ResponseElement> responseElements = new List<ResponseElement>();
@@ -58,12 +58,12 @@ namespace TelroRen.API.Controllers
             ret.totalElements = totalElements;
             ret.elements = responseElements;
 
-            rengaElelmentsWithParameters = TelroRen.CheckElementParameters(filteredRengaElement, request.eirElement.parameters);
+            rengaElementsWithParameters = TelroRen.CheckElementParameters(filteredRengaElement, request.eirElement.parameters);
 
-            TelroRen.Logger.LogToFile(String.Format("Filtered {0} elements with parameters", rengaElelmentsWithParameters.Count.ToString()));
+            TelroRen.Logger.LogToFile(String.Format("Filtered {0} elements with parameters", rengaElementsWithParameters.Count.ToString()));
 
             List<int> ids = new List<int>();
-            foreach (var rep in rengaElelmentsWithParameters)
+            foreach (var rep in rengaElementsWithParameters)
             {
                 ResponseElement respElem = new ResponseElement();
                 List<ResponseCheckParameter> respParams = new List<ResponseCheckParameter>();
@@ -157,7 +157,7 @@ namespace TelroRen.API.Controllers
 
             ret.status = Response.ResponseStatus.Success;
 
-            bool result = TelroRen.WriteParametersValuetoModelObjects(request.elements.ToList(), request.parameters.ToList());
+            bool result = TelroRen.WriteParametersValueToModelObjects(request.elements.ToList(), request.parameters.ToList());
             if (!result) ret.status = Response.ResponseStatus.Failed;
 
             WebServer.isBusy = false;
