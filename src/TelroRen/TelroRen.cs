@@ -65,7 +65,7 @@ namespace TelroRen
             var web_server = WebServer.Instance(RengaApp);
             var web_server2 = WebServer.Instance(RengaApp);
             bool same = false;
-            if (web_server == web_server2) { same = true; };
+            if (web_server == web_server2) { same = true; }
             Logger.LogToFile("Webserver " + same);
             // The service listens only on localhost port 9000; Start does nothing if it is already
             // running.
@@ -151,73 +151,64 @@ namespace TelroRen
             };
 
             List<RengaParameters> parameters = new List<RengaParameters>();
-            string name = string.Empty;
 
             foreach (EirParameter parameter in filterParameters)
             {
+                Logger.LogToFile(parameter.name);
+                // The name must match a property of ParameterIds; unknown names are skipped
+                // and add no row.
+                Guid guid = RengaDictionary.GetGuidFromDictionary(typeof(ParameterIds), parameter.name);
+                if (guid == Guid.Empty)
+                    continue;
+
+                bool isPresent = false;
+                string value = string.Empty;
+                string paramValueType = string.Empty;
+                IParameter rengaParameter = element.parameters.Get(guid);
+                if (rengaParameter != null)
                 {
-                    Logger.LogToFile(parameter.name);
-                    // The name must match a property of ParameterIds; unknown names are skipped
-                    // and add no row.
-                    Guid guid = RengaDictionary.GetGuidFromDictionary(typeof(ParameterIds), parameter.name);
-                    if (guid == Guid.Empty)
-                        continue;
-
-                    bool isPresent = false;
-                    string value = string.Empty;
-                    string paramValueType = string.Empty;
-                    IParameter rengaParameter = element.parameters.Get(guid);
-                    if (rengaParameter != null)
-                    {
-                        isPresent = true;
-                        value = GetParameterValue(rengaParameter);
-                        paramValueType = rengaParameter.ValueType.ToString();
-                    }
-
-                    parameters.Add(new RengaParameters()
-                    {
-                        id = guid,
-                        name = parameter.name,
-                        parameterType = name,
-                        parameterValueType = paramValueType,
-                        parameterValue = value,
-                        isPresent = isPresent
-                    });
-
+                    isPresent = true;
+                    value = GetParameterValue(rengaParameter);
+                    paramValueType = rengaParameter.ValueType.ToString();
                 }
+
+                parameters.Add(new RengaParameters()
+                {
+                    id = guid,
+                    name = parameter.name,
+                    parameterType = string.Empty,
+                    parameterValueType = paramValueType,
+                    parameterValue = value,
+                    isPresent = isPresent
+                });
 
             }
 
             // Second pass looks each request up as a user property.
             foreach (EirParameter parameter in filterParameters)
             {
+                Logger.LogToFile(parameter.name);
+                // Guid.Parse throws on an empty or malformed rengaGUID, which stops the whole
+                // check.
+                Guid rengaGuid = Guid.Parse(parameter.saprFields.rengaGUID);
+                Logger.LogToFile("ID:" + rengaGuid.ToString());
+                bool isPresent = false;
+                string value = string.Empty;
+                IProperty rengaProperty = element.properties.Get(rengaGuid);
+                if (rengaProperty != null)
                 {
-                    Logger.LogToFile(parameter.name);
-                    // Guid.Parse throws on an empty or malformed rengaGUID, which stops the whole
-                    // check.
-                    Guid rengaGuid = Guid.Parse(parameter.saprFields.rengaGUID);
-                    Logger.LogToFile("ID:" + rengaGuid.ToString());
-                    bool isPresent = false;
-                    string value = string.Empty;
-                    string paramValueType = string.Empty;
-                    IProperty rengaProperty = element.properties.Get(rengaGuid);
-                    if (rengaProperty != null)
-                    {
-                        isPresent = true;
-                        value = GetPropertyValue(rengaProperty);
-                        paramValueType = rengaProperty.Type.ToString();
-                    }
-
-                    parameters.Add(new RengaParameters()
-                    {
-                        id = rengaGuid,
-                        name = parameter.name,
-                        parameterType = name,
-                        parameterValue = value,
-                        isPresent = isPresent
-                    });
-
+                    isPresent = true;
+                    value = GetPropertyValue(rengaProperty);
                 }
+
+                parameters.Add(new RengaParameters()
+                {
+                    id = rengaGuid,
+                    name = parameter.name,
+                    parameterType = string.Empty,
+                    parameterValue = value,
+                    isPresent = isPresent
+                });
 
             }
 
@@ -387,7 +378,6 @@ namespace TelroRen
 
             IModel model = RengaApp.Project.Model;
             IModelObjectCollection allModelObjects = model.GetObjects();
-            int[] allModelObjectIds = allModelObjects.GetIds();
 
             HashSet<Guid> uniqueTypes = new HashSet<Guid>();
 
@@ -441,8 +431,7 @@ namespace TelroRen
             {
                 return;
             }
-            string line0 = "Open project: " + filePath;
-            Logger.LogToFile(line0);
+            Logger.LogToFile("Open project: " + filePath);
         }
 
         /// <summary>
@@ -474,8 +463,7 @@ namespace TelroRen
                     string name = modelObject.Name;
 
 
-                    // The non-short-circuit & evaluates both sides, with the same result as &&.
-                    if (filter.include == true & modelObject.ObjectType == category)
+                    if (filter.include == true && modelObject.ObjectType == category)
                     {
                         string mark = string.Empty;
                         // An object without a Mark parameter keeps an empty mark.
@@ -577,15 +565,15 @@ namespace TelroRen
             switch (propertyType)
             {
                 case PropertyType.PropertyType_String:
-                    property.SetStringValue((string)value);
+                    property.SetStringValue(value);
                     break;
                 case PropertyType.PropertyType_Integer:
-                    property.SetIntegerValue((int)Int32.Parse(value));
+                    property.SetIntegerValue(Int32.Parse(value));
                     break;
                 case PropertyType.PropertyType_Double:
                     // Double.Parse uses the current culture, so "2.5" may fail or be read
                     // differently.
-                    property.SetDoubleValue((double)Double.Parse(value));
+                    property.SetDoubleValue(Double.Parse(value));
                     break;
             }
 

@@ -19,8 +19,7 @@ namespace TelroRen.API.Controllers
         {
             ResponseDictCategories resp = new ResponseDictCategories();
 
-            Type myObj = typeof(Renga.ObjectTypes);
-            List < Dictionary<string, string> > valuesList = RengaDictionary.GetRengaDictionaryValues(myObj);
+            List < Dictionary<string, string> > valuesList = RengaDictionary.GetRengaDictionaryValues(typeof(Renga.ObjectTypes));
 
             foreach (Dictionary<string, string> valuesDict in valuesList)
             {
@@ -39,8 +38,7 @@ namespace TelroRen.API.Controllers
         {
             ResponseDictParameters resp = new ResponseDictParameters();
 
-            Type myObj = typeof(Renga.ParameterIds);
-            List<Dictionary<string, string>> valuesList = RengaDictionary.GetRengaDictionaryValues(myObj);
+            List<Dictionary<string, string>> valuesList = RengaDictionary.GetRengaDictionaryValues(typeof(Renga.ParameterIds));
 
             foreach (Dictionary<string, string> valuesDict in valuesList)
             {

@@ -24,7 +24,7 @@ namespace TelroRen.API.Models
         public EirParameter()
         {
             saprFields = new SaprFields();
-            isRequired = false; ;
+            isRequired = false;
             checkRegexp = string.Empty;
             name = string.Empty;
             id = Guid.Empty;
